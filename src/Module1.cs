@@ -83,15 +83,14 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GenerateMesh(ModelMeshGeneratorImpl* t, ModelMeshType meshType, double meshSize, double tolerance)
     {
-        // The mesher wrapper pointer is stored as a 32-bit value in the third int slot, which
-        // assumes 32-bit pointers.
-        return sm((IntersectionMesherWrapper*)(*((int*)t + 2)), meshType, meshSize, tolerance);
+        // The mesher wrapper pointer is stored whole at byte 8, the third int slot.
+        return sm(*(IntersectionMesherWrapper**)((int*)t + 2), meshType, meshSize, tolerance);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool MeshPolygon(ModelMeshGeneratorImpl* t, int polygonId)
     {
-        return sn((IntersectionMesherWrapper*)(*((int*)t + 2)), polygonId);
+        return sn(*(IntersectionMesherWrapper**)((int*)t + 2), polygonId);
     }
 
     internal static void DestroyMeshNode(MeshNode* t)
