@@ -1,6 +1,6 @@
 #:project ../src/ModelMeshGenerator.csproj
 #:property AllowUnsafeBlocks=true
-// Lays out each object at the offsets Module1 reads, then calls each job.
+// Lays out each object at the offsets Module1 reads, then calls each function.
 using System.Runtime.InteropServices;
 using Bentley_Str_ModelMeshGenerator_Native;
 
